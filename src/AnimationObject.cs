@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class AnimationObject : MonoBehaviour
+{
+		/// <summary>
+		/// Destroyed when the map closes.
+		/// </summary>
+		public bool Delete;
+}

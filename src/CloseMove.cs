@@ -1,0 +1,4 @@
+namespace WindowPickItem
+{
+		public delegate void CloseMove ();
+}

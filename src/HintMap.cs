@@ -1,0 +1,6 @@
+/// <summary>
+/// The hint of a map location.
+/// </summary>
+public class HintMap : HintInScene
+{
+}

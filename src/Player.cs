@@ -1,0 +1,7 @@
+public class Player
+{
+		/// <summary>
+		/// The item the pointer holds, empty when none.
+		/// </summary>
+		public string itemInHand = string.Empty;
+}
