@@ -15,10 +15,10 @@ public class BtnCloseKP : MonoBehaviour
 
 		void Start ()
 		{
-				hover = (Resources.Load<Sprite> ("Menu/interface_state_ramka_krestik1")) as Sprite;
-				active = (Resources.Load<Sprite> ("Menu/interface_state_ramka_krestik2")) as Sprite;
+				hover = Resources.Load<Sprite> ("Menu/interface_state_ramka_krestik1");
+				active = Resources.Load<Sprite> ("Menu/interface_state_ramka_krestik2");
 				spriteRender = GetComponent<SpriteRenderer> ();
-				audioClip = (Resources.Load <AudioClip>("yGameSND/kp_snd/kp_close_snd")) as AudioClip;
+				audioClip = Resources.Load<AudioClip> ("yGameSND/kp_snd/kp_close_snd");
 		}
 
 		void OnMouseEnter ()
