@@ -134,10 +134,10 @@ public class GlobalMap : MonoBehaviour
 		/// Hides every open location except the named scene, keeping its active flag in the hidden
 		/// state; ShowLocation reverses this.
 		/// </summary>
-		public void HideLocation (string nameSces)
+		public void HideLocation (string nameLevel)
 		{
 				foreach (Location loc in Locations) {
-						if (loc.nameLevel != nameSces) {
+						if (loc.nameLevel != nameLevel) {
 								if (loc.CurState == Location.StateLocation.openActivate) {
 										loc.CurState = Location.StateLocation.HideActiv;
 								}
