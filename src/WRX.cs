@@ -6,10 +6,14 @@ using System.IO;
 /// </summary>
 public class WRX
 {
+		private string[] lines;
 
 		public string GetStringByID (string id)
 		{
-				foreach (string line in File.ReadAllLines (Path.Combine (Application.dataPath, "Strings.txt"))) {
+				if (lines == null) {
+						lines = File.ReadAllLines (Path.Combine (Application.dataPath, "Strings.txt"));
+				}
+				foreach (string line in lines) {
 						if (line.StartsWith (id + "=")) {
 								return line.Substring (id.Length + 1);
 						}
